@@ -29,7 +29,7 @@ public class PortaleVittoria : MonoBehaviour
     player.transform.position = portaleVittoria.transform.position;
     // Only on level 8 is the camera reapplied through SwitchCam, for current values 1 to 4. Other
     // values do nothing.
-    if(GameManager.Instance.currentLevel == 8)
+    if(Currentlevel.Istance.CurrentLevel == 8)
     {
       switch (SwitchCam.Istance.current)
        {
