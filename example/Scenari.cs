@@ -100,7 +100,7 @@ public static class Scenari
 		return g;
 	}
 
-	static T Piattaforma<T>(string nome, float x) where T : Component, new()
+	static T ConCollider<T>(string nome, float x) where T : Component, new()
 	{
 		var g = Nuovo(nome, x);
 		g.AddComponent<BoxCollider2D>();
@@ -138,7 +138,7 @@ public static class Scenari
 		m.SoldiGuadagnati = Nuovo("SoldiGuadagnati", padre: m.PannelloGold).AddComponent<TextMeshProUGUI>();
 		m.CanvasNoInternet = Nuovo("CanvasNoInternet", attivo: false);
 
-		var mp = Piattaforma<MovingPlatform>("MovingPlatform", 10);
+		var mp = ConCollider<MovingPlatform>("MovingPlatform", 10);
 		mp.mappa = 1 << Mappa;
 		mp.lunghezza = 3;
 		mp.lunghezza2 = 1;
@@ -146,7 +146,7 @@ public static class Scenari
 		Muro("MuroDx", 14, 0);
 		Muro("Soffitto", 10, 2.5f);
 
-		var dp = Piattaforma<PiattaformaDapTaPt>("PiattaformaDapTaPt", 20);
+		var dp = ConCollider<PiattaformaDapTaPt>("PiattaformaDapTaPt", 20);
 		dp.collider = dp.GetComponent<Collider2D>();
 		dp.currentPosition1 = Nuovo("Punto1", 18);
 		dp.currentPosition2 = Nuovo("Punto2", 22);
@@ -154,12 +154,12 @@ public static class Scenari
 		dp.mappa = 1 << Mappa;
 		dp.lunghezza = 1;
 
-		var fp = Piattaforma<fallingPlatform>("fallingPlatform", 30);
+		var fp = ConCollider<fallingPlatform>("fallingPlatform", 30);
 		fp.childTransform = Nuovo("fallingPlatformChild", 30, 0, fp.gameObject).transform;
 		fp.transformB = Nuovo("fallingPlatformB", 30, -3, fp.gameObject).transform;
 		fp.velocita = 2;
 
-		var sg = Piattaforma<piattSueGiu>("piattSueGiu", 40);
+		var sg = ConCollider<piattSueGiu>("piattSueGiu", 40);
 		sg.childTransform = Nuovo("piattSueGiuChild", 40, 0, sg.gameObject).transform;
 		sg.PositionA = Nuovo("piattSueGiuA", 40, 0, sg.gameObject).transform;
 		sg.transformB = Nuovo("piattSueGiuB", 40, 4, sg.gameObject).transform;
@@ -172,7 +172,7 @@ public static class Scenari
 		pz.des = Nuovo("PinzaDes", 51);
 		pz.body = pz.des.AddComponent<Rigidbody2D>();
 
-		var pv = Piattaforma<PortaleVittoria>("Portale", 60);
+		var pv = ConCollider<PortaleVittoria>("Portale", 60);
 		pv.portale = Nuovo("PortaleEffetto", 60).AddComponent<ParticleSystem>();
 		pv.portale.Play();
 		pv.portaleVittoria = Nuovo("PortaleVittoria", 60).AddComponent<ParticleSystem>();
