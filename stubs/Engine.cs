@@ -137,12 +137,12 @@ namespace UnityEngine
 				s.avviato = true;
 				Chiama(s, "Start");
 			}
-			Script().Where(s => s.avviato).ToList().ForEach(s => Chiama(s, "FixedUpdate"));
+			Messaggio("FixedUpdate");
 			foreach (var r in Attivi().SelectMany(g => g.GetComponents<Rigidbody2D>()))
 			{
 				r.transform.position += (Vector3)r.velocity * Time.deltaTime;
 			}
-			Script().Where(s => s.avviato).ToList().ForEach(s => Chiama(s, "Update"));
+			Messaggio("Update");
 			foreach (var a in attese.ToList().Where(a => frame >= a.frame && tempo + 1e-5 >= a.sveglia))
 			{
 				attese.Remove(a);
@@ -164,6 +164,9 @@ namespace UnityEngine
 			SceneManager.sceneLoaded?.Invoke(scena, LoadSceneMode.Single);
 			Sveglia();
 		}
+
+		/// <summary>To every active behaviour that has had its Start.</summary>
+		static void Messaggio(string metodo) => Script().Where(s => s.avviato).ToList().ForEach(s => Chiama(s, metodo));
 
 		static void Sveglia()
 		{
