@@ -39,7 +39,7 @@ public class PauseMenu : MonoBehaviour
         
         }
         // Escape closes the option panel only when the language list is not open.
-        if(OptionPanle.Istance.LinguaOn == false)
+        if(OptionPanle.Istance == null || OptionPanle.Istance.LinguaOn == false)
         {
             if(Input.GetKeyDown(KeyCode.Escape) && optionPanelON == true)
         {

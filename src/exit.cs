@@ -38,7 +38,7 @@ public class exit : MonoBehaviour
             LogOut();
         }
 
-        if((OptionPanle.Istance.LinguaOn == false) && Input.GetKeyDown(KeyCode.Escape) && optionPanelON == true){
+        if((OptionPanle.Istance == null || OptionPanle.Istance.LinguaOn == false) && Input.GetKeyDown(KeyCode.Escape) && optionPanelON == true){
             optionPanelON = false;
             OptionPanel.gameObject.SetActive(false);
         }

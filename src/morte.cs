@@ -88,12 +88,18 @@ public class morte : MonoBehaviour
     }
     public void Rewind()
     {
-    		OptionPanle.Istance.LinguaOn = false;
+    		if (OptionPanle.Istance != null)
+    		{
+    			OptionPanle.Istance.LinguaOn = false;
+    		}
     		Time.timeScale = 1f;
     }
     public void Retry()
     {
-    		OptionPanle.Istance.LinguaOn = false;
+    		if (OptionPanle.Istance != null)
+    		{
+    			OptionPanle.Istance.LinguaOn = false;
+    		}
     		Time.timeScale = 1f;
     }
     public void CallGetCoins()
@@ -212,7 +218,10 @@ public class morte : MonoBehaviour
         canvasMorte.gameObject.SetActive(true);
     	// While LinguaOn is true, Escape does not close the option panel in PauseMenu. Rewind and
     	// Retry clear it.
-    	OptionPanle.Istance.LinguaOn = true;
+    	if (OptionPanle.Istance != null)
+    	{
+    		OptionPanle.Istance.LinguaOn = true;
+    	}
        	yield return new WaitForSeconds(0.6f);	
         deathExplosion.gameObject.SetActive(false);
         player.gameObject.SetActive(true);
