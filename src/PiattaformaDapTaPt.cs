@@ -28,11 +28,9 @@ public class PiattaformaDapTaPt : MonoBehaviour
     if(collider.transform.position.x < currentPosition1.transform.position.x)
     {
     	x = 1;
-    	// On frames where it is past point 1, it also moves in the x == 1 branch below, so it
-    	// steps twice.
     	transform.position += velocity * Time.deltaTime;
     }
-    if( x == 1)
+    else if( x == 1)
     {
     transform.position += velocity * Time.deltaTime;
     }
