@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Claw. While the player is between the two bodies and not below them, the bodies are driven
-/// toward each other. When the player drops below, both jaws snap back to their start positions.
+/// toward each other. When the player drops below, both jaws snap back to their start positions and stop.
 /// </summary>
 public class Pinza : MonoBehaviour
 {
@@ -38,6 +38,8 @@ public class Pinza : MonoBehaviour
     			{
     				sin.gameObject.transform.position = currentPositionsin;
     				des.gameObject.transform.position = currentPosition;
+    				body.velocity = new Vector2(0, body.velocity.y);
+    				bodysin.velocity = new Vector2(0, bodysin.velocity.y);
     			}
     }
 }
