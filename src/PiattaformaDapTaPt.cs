@@ -2,16 +2,16 @@ using UnityEngine;
 
 /// <summary>
 /// Moves back and forth between currentPosition1 and currentPosition2, judged by the collider's x.
-/// When x is 1 it moves along velocity, when 0 against it.
+/// When direzione is 1 it moves along velocity, when 0 against it.
 /// </summary>
 public class PiattaformaDapTaPt : MonoBehaviour
 {
     public GameObject currentPosition1;
     public GameObject currentPosition2;
     /// <summary>
-    /// x starts at 0, so the first movement is along -velocity.
+    /// direzione starts at 0, so the first movement is along -velocity.
     /// </summary>
-    int x;
+    int direzione;
     public Collider2D collider;
     GameObject player;
     public LayerMask mappa;
@@ -27,18 +27,18 @@ public class PiattaformaDapTaPt : MonoBehaviour
     {
     if(collider.transform.position.x < currentPosition1.transform.position.x)
     {
-    	x = 1;
+    	direzione = 1;
     	transform.position += velocity * Time.deltaTime;
     }
-    else if( x == 1)
+    else if( direzione == 1)
     {
     transform.position += velocity * Time.deltaTime;
     }
     if(collider.transform.position.x > currentPosition2.transform.position.x)
     {
-    	x = 0;
+    	direzione = 0;
     }
-    if(x == 0)
+    if(direzione == 0)
     {
     	transform.position += -velocity * Time.deltaTime;
     }
