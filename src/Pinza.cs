@@ -14,15 +14,15 @@ public class Pinza : MonoBehaviour
     public Rigidbody2D bodysin;
     public float velocita = 4;
     GameObject player;
-    private Vector2 currentPosition;
-    private Vector2 currentPositionsin;
+    private Vector2 startPosition;
+    private Vector2 startPositionsin;
 
     void Start()
     {
      	player = GameObject.FindGameObjectWithTag("Gamer");
      	// Start positions are captured once here, in world space.
-     	currentPosition = body.transform.position;
-     	currentPositionsin = bodysin.transform.position;
+     	startPosition = body.transform.position;
+     	startPositionsin = bodysin.transform.position;
     }
     void Update()
     {
@@ -36,8 +36,8 @@ public class Pinza : MonoBehaviour
         		}
     	else if (player.transform.position.y < body.transform.position.y)
     			{
-    				sin.gameObject.transform.position = currentPositionsin;
-    				des.gameObject.transform.position = currentPosition;
+    				sin.gameObject.transform.position = startPositionsin;
+    				des.gameObject.transform.position = startPosition;
     				body.velocity = new Vector2(0, body.velocity.y);
     				bodysin.velocity = new Vector2(0, bodysin.velocity.y);
     			}
