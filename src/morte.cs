@@ -116,10 +116,10 @@ public class morte : MonoBehaviour
     public void GetGold()
     {
     	// Integer Random.Range excludes its maximum, so the reward is 27 to 32 gold.
-    	int x  = Random.Range(27, 33);
-    	GameManager.Instance.gold += x;
+    	int soldi  = Random.Range(27, 33);
+    	GameManager.Instance.gold += soldi;
     	Time.timeScale = 1f;
-    	SoldiGuadagnati.text = x.ToString();
+    	SoldiGuadagnati.text = soldi.ToString();
     	// The game stays frozen while the reward panel is shown.
     	Time.timeScale = 0f;
     	PannelloGold.gameObject.SetActive(true);
