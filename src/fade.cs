@@ -114,10 +114,10 @@ public class fade : MonoBehaviour
 
 
 
-    public void CurrentLevelChange(int x)
+    public void CurrentLevelChange(int livello)
     {
 
-        Currentlevel.Istance.CurrentLevel = x;
+        Currentlevel.Istance.CurrentLevel = livello;
 
 
     }
