@@ -182,7 +182,6 @@ public static class Scenari
 		sc.telecamere = Enumerable.Range(1, 4).Select(i => Nuovo("Camera" + i, attivo: i == 1)).ToArray();
 		sc.current = 1;
 
-		var audio = Object.FindObjectOfType<AudioManager>();
-		Fade(audio.sounds.FirstOrDefault(s => s.source.isPlaying && s.name.StartsWith("Mondo"))?.name ?? "Mondo1");
+		Fade(Object.FindObjectOfType<AudioManager>().sounds.FirstOrDefault(s => s.source.isPlaying && s.name.StartsWith("Mondo"))?.name ?? "Mondo1");
 	}
 }

@@ -27,8 +27,7 @@ public class AudioManager : MonoBehaviour
 	}
 	public void Play(string name)
 	{
-		Sound s = System.Array.Find(sounds, sound => sound.name == name);
-		s.source.Play();
+		System.Array.Find(sounds, sound => sound.name == name).source.Play();
 	}
 }
 

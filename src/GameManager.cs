@@ -59,13 +59,11 @@ public class GameManager : MonoBehaviour
 	}
 	public void RichiediGold()
 	{
-		ShowOptions options = new ShowOptions { resultCallback = RisultatoGold };
-		Advertisement.Show("rewardedVideo", options);
+		Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = RisultatoGold });
 	}
 	public void MostraIlVideo()
 	{
-		ShowOptions options = new ShowOptions { resultCallback = RisultatoVideo };
-		Advertisement.Show("rewardedVideo", options);
+		Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = RisultatoVideo });
 	}
 	// Only a finished ad is rewarded.
 	void RisultatoGold(ShowResult result)
